@@ -18,7 +18,7 @@ public class WaterGameOver : MonoBehaviour
 			GameManager.Instance.gameover = true;
 			cam.playerCar = null;
 			GameObject.Find("TimerBg").GetComponent<GamePlayScript>().ColorChangeToZero();
-			iTween.MoveTo(GameObject.Find("GameOver"), iTween.Hash("x", 0f, "y", 0f, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
+			iTween.MoveTo(GameObject.Find("GameOver"), iTween.Hash("x", 0f, "y", 0f, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "showUnityAd", "oncompletetarget", this.gameObject));
 			StartCoroutine(TimeZero());
 		}
 	}
