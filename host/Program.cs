@@ -80,7 +80,7 @@ public static class Program
 			}
 			if (words[0] == "hit")
 			{
-				Message(car, "OnCollisionEnter", new Collision(target));
+				Engine.Send(car, "OnCollisionEnter", new Collision(target));
 			}
 			else
 			{
@@ -90,8 +90,8 @@ public static class Program
 					Console.WriteLine(name + " fires no trigger");
 					return;
 				}
-				Message(target, "OnTriggerEnter", Scenes.carColliders[car]);
-				Message(car, "OnTriggerEnter", zone);
+				Engine.Send(target, "OnTriggerEnter", Scenes.carColliders[car]);
+				Engine.Send(car, "OnTriggerEnter", zone);
 			}
 		}
 		Engine.Step();
@@ -117,14 +117,6 @@ public static class Program
 			return car.gameObject;
 		}
 		return null;
-	}
-
-	static void Message(GameObject o, string method, object argument)
-	{
-		foreach (Component component in o.components.ToArray())
-		{
-			Engine.Call(component, method, argument);
-		}
 	}
 
 	static void Show(string name)

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -82,12 +83,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName)
 		{
-			bool found = false;
-			foreach (Component component in components.ToArray())
-			{
-				found |= Engine.Call(component, methodName);
-			}
-			if (!found)
+			if (!Engine.Send(this, methodName))
 			{
 				Debug.Log("SendMessage " + methodName + " has no receiver on " + name);
 			}
@@ -326,11 +322,7 @@ namespace UnityEngine
 				loading.isDone = true;
 				pending = loading.scene;
 			}
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject o in objects.FindAll(o => o.activeSelf))
-			{
-				scripts.AddRange(o.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
-			}
+			List<MonoBehaviour> scripts = objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour script in scripts.FindAll(s => !s.started))
 			{
 				script.started = true;
@@ -376,6 +368,19 @@ namespace UnityEngine
 			{
 				routines.Add(r);
 			}
+		}
+
+		/// <summary>
+		/// Calls the method on every component of the object that has it; returns whether any has.
+		/// </summary>
+		internal static bool Send(GameObject o, string method, params object[] args)
+		{
+			bool found = false;
+			foreach (Component component in o.components.ToArray())
+			{
+				found |= Call(component, method, args);
+			}
+			return found;
 		}
 
 		/// <summary>
