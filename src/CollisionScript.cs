@@ -12,8 +12,9 @@ public class CollisionScript : MonoBehaviour {
 
 	void OnCollisionEnter(Collision other)
 	{
-		if (other.gameObject.tag == "gameover")
+		if (other.gameObject.tag == "gameover" && !onetime)
 		{
+			onetime = true;
 			GameManager.Instance.gameover = true;
 			// The panel and ad only appear if the run has not already ended with a win or a
 			// timeout.

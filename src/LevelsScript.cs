@@ -92,6 +92,7 @@ public class LevelsScript : MonoBehaviour
 			// Only an unlocked level can be started: index 2 needs "Level" to be at least 3.
 			if(rightCounter < PlayerPrefs.GetInt("Level"))
 			{
+				btnPress = true;
 				TsAdsManager.ShowAdmobInterstitial();
 				
 				PlayerPrefs.SetInt("levelConditions", rightCounter + 1);

@@ -7,7 +7,7 @@ public class LoopRotate : MonoBehaviour
 	void Start ()
 	{
 		// Three full turns on z, restarting from the start rotation each loop.
-		iTween.RotateTo(this.gameObject,iTween.Hash("z",-1080f,"loopType",iTween.LoopType.loop,"speed",30f,"easeType",iTween.EaseType.linear));
+		iTween.RotateAdd(this.gameObject,iTween.Hash("z",-1080f,"loopType",iTween.LoopType.loop,"speed",30f,"easeType",iTween.EaseType.linear));
 	}
 	
 

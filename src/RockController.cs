@@ -8,6 +8,7 @@ public class RockController : MonoBehaviour
     public List<Vector3> positions;
     public GameObject ShakeObj;
     public bool isRockStop;
+    private IEnumerator spawner;
 
     void Start()
     {
@@ -31,7 +32,7 @@ public class RockController : MonoBehaviour
             gameObject.GetComponent<Collider>().enabled = false;
             isRockStop = true;
             Debug.Log("Start");
-            StartCoroutine(RockSpawner());
+            StartCoroutine(spawner = RockSpawner());
         }
     }
 
@@ -78,6 +79,6 @@ public class RockController : MonoBehaviour
     {
         isRockStop = !isRockStop;
         Debug.Log("Rock Stoped");
-        StopCoroutine(RockSpawner());
+        StopCoroutine(spawner);
     }
 }

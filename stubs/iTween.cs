@@ -1,5 +1,5 @@
-// Replaces the iTween add-on: MoveTo, RotateTo and ScaleTo tweens with easing, delay, loops and
-// oncomplete messages. A tween is a script on its target, so it runs in the engine's frame step and
+// Replaces the iTween add-on: MoveTo, RotateTo, RotateAdd and ScaleTo tweens with easing, delay, loops
+// and oncomplete messages. A tween is a script on its target, so it runs in the engine's frame step and
 // stands still while Time.timeScale is 0.
 using System;
 using System.Collections;
@@ -39,6 +39,11 @@ public class iTween : MonoBehaviour
 		Add(target, "rotate", args);
 	}
 
+	public static void RotateAdd(GameObject target, Hashtable args)
+	{
+		Add(target, "rotate", args, true);
+	}
+
 	public static void ScaleTo(GameObject target, Hashtable args)
 	{
 		Add(target, "scale", args);
@@ -46,17 +51,18 @@ public class iTween : MonoBehaviour
 
 	/// <summary>
 	/// Starts a tween from the target's present value; it replaces the target's tween of the same
-	/// kind. Axes not given keep their value; speed gives the time from the distance.
+	/// kind. Axes not given keep their value; speed gives the time from the distance. RotateTo turns
+	/// the shortest way to the angles; RotateAdd turns by them.
 	/// </summary>
-	static void Add(GameObject target, string kind, Hashtable args)
+	static void Add(GameObject target, string kind, Hashtable args, bool add = false)
 	{
 		args = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
 		iTween tween = target.components.Find(c => c is iTween && ((iTween)c).kind == kind) as iTween ?? target.AddComponent<iTween>();
 		tween.kind = kind;
 		tween.from = tween.to = tween.Value;
-		tween.to.x = args.ContainsKey("x") ? Convert.ToSingle(args["x"]) : tween.to.x;
-		tween.to.y = args.ContainsKey("y") ? Convert.ToSingle(args["y"]) : tween.to.y;
-		tween.to.z = args.ContainsKey("z") ? Convert.ToSingle(args["z"]) : tween.to.z;
+		tween.to.x = args.ContainsKey("x") ? tween.To(tween.from.x, Convert.ToSingle(args["x"]), add) : tween.to.x;
+		tween.to.y = args.ContainsKey("y") ? tween.To(tween.from.y, Convert.ToSingle(args["y"]), add) : tween.to.y;
+		tween.to.z = args.ContainsKey("z") ? tween.To(tween.from.z, Convert.ToSingle(args["z"]), add) : tween.to.z;
 		float dx = tween.to.x - tween.from.x, dy = tween.to.y - tween.from.y, dz = tween.to.z - tween.from.z;
 		tween.duration = args.ContainsKey("speed") ? (float)Math.Sqrt(dx * dx + dy * dy + dz * dz) / Convert.ToSingle(args["speed"]) : Convert.ToSingle(args["time"] ?? 1f);
 		tween.elapsed = -Convert.ToSingle(args["delay"] ?? 0f);
@@ -65,6 +71,11 @@ public class iTween : MonoBehaviour
 		tween.oncomplete = (string)args["oncomplete"];
 		tween.oncompletetarget = (GameObject)args["oncompletetarget"] ?? target;
 		tween.enabled = true;
+	}
+
+	float To(float from, float value, bool add)
+	{
+		return add ? from + value : kind == "rotate" ? from + ((value - from) % 360 + 540) % 360 - 180 : value;
 	}
 
 	Vector3 Value

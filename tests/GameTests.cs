@@ -328,8 +328,8 @@ public class GameTests
 
 		Run("enter KillRock");
 		Assert.Contains("KillRock fires no trigger", Run("enter KillRock"));
-		Assert.Contains("Rock2: inactive", Run("wait 7", "show Rock2"));
-		Assert.Contains("Rock2: inactive", Run("wait 7", "show Rock2"));
+		GameObject.Find("Rock2").transform.position = new Vector3(5, 0, 0);
+		Assert.Contains("Rock2: active pos (5.00, 0.00, 0.00)", Run("wait 7", "show Rock2"));
 	}
 
 	[Fact]
