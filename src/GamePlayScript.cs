@@ -158,19 +158,19 @@ public class GamePlayScript : MonoBehaviour {
 		if(onetime == false)
 		{
 			Count -= Time.deltaTime;
-			float eject_minutes;
-			float eject_seconds;
+			float minutes;
+			float seconds;
 			// Example: Count 125.7 shows 02:05.
-			eject_minutes = Mathf.FloorToInt(Count / 60F);
-			eject_seconds = Mathf.FloorToInt(Count % 60F);
-			timer.text = string.Format("{0:00}:{1:00}", eject_minutes, eject_seconds);
+			minutes = Mathf.FloorToInt(Count / 60F);
+			seconds = Mathf.FloorToInt(Count % 60F);
+			timer.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 		}
 	}
 	void btnNextLevel()
 	{
-		int PPScore = (PlayerPrefs.GetInt("levelConditions"));	
-		PPScore = PPScore + 1;
-		PlayerPrefs.SetInt("levelConditions",PPScore);	
+		int level = PlayerPrefs.GetInt("levelConditions");	
+		level = level + 1;
+		PlayerPrefs.SetInt("levelConditions",level);	
 		Debug.Log(PlayerPrefs.GetInt("levelConditions"));
 		Application.LoadLevel("1_Levels");
 	}
