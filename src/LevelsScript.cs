@@ -16,7 +16,7 @@ public class LevelsScript : MonoBehaviour
 	bool btnLCheck;
 	bool btnRCheck;
 	int rightCounter;
-	bool isOk;
+	bool isLoading;
 	void Start () 
 	{	
 		// A missing key reads as 0, so first run starts at level 1 with level 1 unlocked.
@@ -72,7 +72,7 @@ public class LevelsScript : MonoBehaviour
 			Application.LoadLevel("0_MainMenu");
 		}
 		
-		if(isOk)
+		if(isLoading)
 		{
 			// Fills the bar with the async load progress and sets it to full once the load is
 			// done.
@@ -99,7 +99,7 @@ public class LevelsScript : MonoBehaviour
 
 				loadingMenu.SetActive(true);
 				bar = Application.LoadLevelAsync("2_GamePlay");
-				isOk = true;
+				isLoading = true;
 			}
 		}
 		
@@ -134,8 +134,7 @@ public class LevelsScript : MonoBehaviour
 		{
 			rightCounter = rightCounter + 1;
 			Levels[rightCounter].SetActive(true);
-			int tempLevelCounter = rightCounter - 1;
-			Levels[tempLevelCounter].SetActive(false);
+			Levels[rightCounter - 1].SetActive(false);
 			if(rightCounter == 7)
 			{
 				GameObject.Find("Right").GetComponent<tk2dButton>().enabled = false;
