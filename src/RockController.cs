@@ -38,10 +38,10 @@ public class RockController : MonoBehaviour
 
     private Hashtable getHash()
     {
-        Hashtable a = new Hashtable();
-        a.Add("time", 0.5f);
-        a.Add("x", 5);
-        return a;
+        Hashtable hash = new Hashtable();
+        hash.Add("time", 0.5f);
+        hash.Add("x", 5);
+        return hash;
     }
 
 
